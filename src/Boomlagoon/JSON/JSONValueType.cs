@@ -1,0 +1,9 @@
+using System;
+
+namespace Boomlagoon.JSON
+{
+    public enum JSONValueType
+    {
+        String, Number, Object, Array, Boolean, Null
+    }
+}

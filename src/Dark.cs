@@ -1,0 +1,170 @@
+using UnityEngine;
+
+public class Dark : Magic
+{
+    protected override void Awake()
+    {
+        base.Awake();
+        gameObject.SetActive(false);
+    }
+
+    protected override void OnEnable()
+    {
+        base.OnEnable();
+
+        particleCount = 9;
+
+        particleList[0].gameObject.SetActive(true);
+    }
+
+    public override void OnOwnScoreChange(int _score)
+    {
+        AudioManager.Instance.PlayEffect("Touch_0", 1f);
+
+        if (!isMagicOptimize)
+        {
+            if (GameManager.Instance.CurGameState == GameState.eGame)
+            {
+                isMagicOptimize = true;
+            }
+        }
+
+        if (_score < 10)
+        {
+            particleList[0].gameObject.SetActive(true);
+
+            particleList[0].Play();
+
+            particleList[0].GetComponent<ParticleIncrease>().Increase(_score);
+        }
+        else if (_score < 20)
+        {
+            particleList[1].gameObject.SetActive(true);
+            particleList[2].gameObject.SetActive(true);
+
+            particleList[1].Play();
+            particleList[2].Play();
+
+            particleList[1].GetComponent<ParticleIncrease>().Increase(_score - 10);
+            particleList[2].GetComponent<ParticleIncrease>().Increase(_score - 10);
+        }
+        else if (_score < 30)
+        {
+            if (isMagicOptimize)
+            {
+                if (particleList[0].GetComponent<ParticleIncrease>().isOptimized == false)
+                {
+                    particleList[0].GetComponent<ParticleIncrease>().Optimize();
+                }
+            }
+
+            particleList[3].gameObject.SetActive(true);
+
+            particleList[3].Play();
+
+            particleList[3].GetComponent<ParticleIncrease>().Increase(_score - 20);
+        }
+        else if (_score < 40)
+        {
+            if (isMagicOptimize)
+            {
+                if (particleList[1].GetComponent<ParticleIncrease>().isOptimized == false)
+                {
+                    particleList[1].GetComponent<ParticleIncrease>().Optimize();
+                }
+                if (particleList[2].GetComponent<ParticleIncrease>().isOptimized == false)
+                {
+                    particleList[2].GetComponent<ParticleIncrease>().Optimize();
+                }
+            }
+
+            particleList[4].gameObject.SetActive(true);
+            particleList[4].Play();
+            particleList[4].GetComponent<ParticleIncrease>().Increase(_score - 30);
+        }
+        else if (_score < 60)
+        {
+            if (isMagicOptimize)
+            {
+                if (particleList[3].GetComponent<ParticleIncrease>().isOptimized == false)
+                {
+                    particleList[3].GetComponent<ParticleIncrease>().Optimize();
+                }
+                if (particleList[4].GetComponent<ParticleIncrease>().isOptimized == false)
+                {
+                    particleList[4].GetComponent<ParticleIncrease>().Optimize();
+                }
+            }
+
+            particleList[5].gameObject.SetActive(true);
+            particleList[5].Play();
+            particleList[6].gameObject.SetActive(true);
+            particleList[6].Play();
+            particleList[7].gameObject.SetActive(true);
+            particleList[7].Play();
+            particleList[8].gameObject.SetActive(true);
+            particleList[8].Play();
+            particleList[9].gameObject.SetActive(true);
+            particleList[9].Play();
+
+            particleList[5].GetComponent<ParticleIncrease>().Increase(_score - 40);
+            particleList[6].GetComponent<ParticleIncrease>().Increase(_score - 40);
+            particleList[7].GetComponent<ParticleIncrease>().Increase(_score - 40);
+            particleList[8].GetComponent<ParticleIncrease>().Increase(_score - 40);
+            particleList[9].GetComponent<ParticleIncrease>().Increase(_score - 40);
+        }
+        else if (_score < 80)
+        {
+            if (isMagicOptimize)
+            {
+                if (particleList[5].GetComponent<ParticleIncrease>().isOptimized == false)
+                {
+                    particleList[5].GetComponent<ParticleIncrease>().Optimize();
+                }
+                if (particleList[6].GetComponent<ParticleIncrease>().isOptimized == false)
+                {
+                    particleList[6].GetComponent<ParticleIncrease>().Optimize();
+                }
+                if (particleList[7].GetComponent<ParticleIncrease>().isOptimized == false)
+                {
+                    particleList[7].GetComponent<ParticleIncrease>().Optimize();
+                }
+                if (particleList[8].GetComponent<ParticleIncrease>().isOptimized == false)
+                {
+                    particleList[8].GetComponent<ParticleIncrease>().Optimize();
+                }
+                if (particleList[9].GetComponent<ParticleIncrease>().isOptimized == false)
+                {
+                    particleList[9].GetComponent<ParticleIncrease>().Optimize();
+                }
+            }
+
+            particleList[10].gameObject.SetActive(true);
+            particleList[10].Play();
+            particleList[11].gameObject.SetActive(true);
+            particleList[11].Play();
+            particleList[12].gameObject.SetActive(true);
+            particleList[12].Play();
+
+            particleList[10].GetComponent<ParticleIncrease>().Increase(_score - 60);
+            particleList[11].GetComponent<ParticleIncrease>().Increase(_score - 60);
+            particleList[12].GetComponent<ParticleIncrease>().Increase(_score - 60);
+        }
+        else if (_score < 100)
+        {
+            if (isMagicOptimize)
+            {
+                if (particleList[10].GetComponent<ParticleIncrease>().isOptimized == false)
+                {
+                    particleList[10].GetComponent<ParticleIncrease>().Optimize();
+                }
+            }
+
+            particleList[13].gameObject.SetActive(true);
+
+            particleList[13].Play();
+
+            particleList[13].GetComponent<ParticleIncrease>().Increase(_score - 80);
+        }
+    }
+}

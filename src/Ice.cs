@@ -1,0 +1,172 @@
+using UnityEngine;
+
+public class Ice : Magic
+{
+    protected override void Awake()
+    {
+        base.Awake();
+        gameObject.SetActive(false);
+    }
+
+    protected override void OnEnable()
+    {
+        base.OnEnable();
+
+        particleCount = 7;
+
+        particleList[0].gameObject.SetActive(true);
+        particleList[1].gameObject.SetActive(true);
+
+        var em = particleList[0].emission;
+        em.rateOverTime = 10;
+    }
+
+    public override void OnOwnScoreChange(int _score)
+    {
+        AudioManager.Instance.PlayEffect("Touch_1", 1f);
+
+        if (!isMagicOptimize)
+        {
+            if (GameManager.Instance.CurGameState == GameState.eGame)
+            {
+                isMagicOptimize = true;
+            }
+        }
+
+        if (_score < 8)
+        {
+            particleList[0].gameObject.SetActive(true);
+            particleList[1].gameObject.SetActive(true);
+
+            particleList[0].Play();
+            particleList[1].Play();
+
+            particleList[0].GetComponent<ParticleIncrease>().Increase(_score);
+            particleList[1].GetComponent<ParticleIncrease>().Increase(_score);
+        }
+        else if (_score < 15)
+        {
+            particleList[2].gameObject.SetActive(true);
+
+            particleList[2].Play();
+
+            particleList[2].GetComponent<ParticleIncrease>().Increase(_score - 8);
+        }
+        else if (_score < 30)
+        {
+            if (isMagicOptimize)
+            {
+                if (particleList[2].GetComponent<ParticleIncrease>().isOptimized == false)
+                {
+                    particleList[2].GetComponent<ParticleIncrease>().Optimize();
+                }
+            }
+
+            particleList[3].gameObject.SetActive(true);
+            particleList[4].gameObject.SetActive(true);
+            particleList[5].gameObject.SetActive(true);
+
+            particleList[3].Play();
+            particleList[4].Play();
+            particleList[5].Play();
+
+            particleList[3].GetComponent<ParticleIncrease>().Increase(_score - 15);
+            particleList[4].GetComponent<ParticleIncrease>().Increase(_score - 15);
+            particleList[5].GetComponent<ParticleIncrease>().Increase(_score - 15);
+        }
+        else if (_score < 45)
+        {
+            if (isMagicOptimize)
+            {
+                if (particleList[3].GetComponent<ParticleIncrease>().isOptimized == false)
+                {
+                    particleList[3].GetComponent<ParticleIncrease>().Optimize();
+                }
+                if (particleList[4].GetComponent<ParticleIncrease>().isOptimized == false)
+                {
+                    particleList[4].GetComponent<ParticleIncrease>().Optimize();
+                }
+                if (particleList[5].GetComponent<ParticleIncrease>().isOptimized == false)
+                {
+                    particleList[5].GetComponent<ParticleIncrease>().Optimize();
+                }
+            }
+            particleList[6].gameObject.SetActive(true);
+            particleList[6].Play();
+            particleList[7].gameObject.SetActive(true);
+            particleList[7].Play();
+            particleList[8].gameObject.SetActive(true);
+            particleList[8].Play();
+
+            particleList[6].GetComponent<ParticleIncrease>().Increase(_score - 30);
+            particleList[7].GetComponent<ParticleIncrease>().Increase(_score - 30);
+            particleList[8].GetComponent<ParticleIncrease>().Increase(_score - 30);
+        }
+        else if (_score < 60)
+        {
+            if (isMagicOptimize)
+            {
+                if (particleList[6].GetComponent<ParticleIncrease>().isOptimized == false)
+                {
+                    particleList[6].GetComponent<ParticleIncrease>().Optimize();
+                }
+                if (particleList[7].GetComponent<ParticleIncrease>().isOptimized == false)
+                {
+                    particleList[7].GetComponent<ParticleIncrease>().Optimize();
+                }
+                if (particleList[8].GetComponent<ParticleIncrease>().isOptimized == false)
+                {
+                    particleList[8].GetComponent<ParticleIncrease>().Optimize();
+                }
+            }
+
+            particleList[9].gameObject.SetActive(true);
+            particleList[9].Play();
+            particleList[9].GetComponent<ParticleIncrease>().Increase(_score - 45);
+        }
+        else if (_score < 85)
+        {
+            if (isMagicOptimize)
+            {
+                if (particleList[9].GetComponent<ParticleIncrease>().isOptimized == false)
+                {
+                    particleList[9].GetComponent<ParticleIncrease>().Optimize();
+                }
+            }
+
+            particleList[10].gameObject.SetActive(true);
+            particleList[10].Play();
+            particleList[11].gameObject.SetActive(true);
+            particleList[11].Play();
+            particleList[12].gameObject.SetActive(true);
+            particleList[12].Play();
+
+            particleList[10].GetComponent<ParticleIncrease>().Increase(_score - 60);
+            particleList[11].GetComponent<ParticleIncrease>().Increase(_score - 60);
+            particleList[12].GetComponent<ParticleIncrease>().Increase(_score - 60);
+        }
+        else if (_score < 100)
+        {
+            if (isMagicOptimize)
+            {
+                if (particleList[10].GetComponent<ParticleIncrease>().isOptimized == false)
+                {
+                    particleList[10].GetComponent<ParticleIncrease>().Optimize();
+                }
+                if (particleList[11].GetComponent<ParticleIncrease>().isOptimized == false)
+                {
+                    particleList[11].GetComponent<ParticleIncrease>().Optimize();
+                }
+                if (particleList[12].GetComponent<ParticleIncrease>().isOptimized == false)
+                {
+                    particleList[12].GetComponent<ParticleIncrease>().Optimize();
+                }
+            }
+
+            particleList[13].gameObject.SetActive(true);
+            particleList[13].Play();
+
+            particleList[13].GetComponent<ParticleIncrease>().Increase(_score - 85);
+        }
+    }
+}

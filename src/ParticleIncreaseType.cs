@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public enum ParticleIncreaseType
+{
+    eNone,
+    eRateOverTime,
+    eMaxParticles,
+    eStartLifeTime,
+    eStartSize,
+    eStartSizeMinMax,
+    eBurstMinMax
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+[System.Serializable]
+public class SpriteObject 
+{
+    public SpriteRenderer ownSpriteRenderer;
+    public Transform  ownTransform;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public struct MarketData
+{
+	public int gameId;
+	public string storeUrl;
+	public string imageUrl;
+	public string iconUrl;
+}
