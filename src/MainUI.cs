@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MainUI : MonoBehaviour
+{
+    public MagicContentScrollView magicContentScrollView;
+    public MagicPopup magicPopup;
+}
