@@ -16,11 +16,13 @@ public class Logger
 	{
 		if(isDebugMode)
 		{
+			Debug.Log(PREFIX_INFO + message);
 		}
 	}
 	
 	public static void error(string message)
 	{
+		Debug.LogError(PREFIX_ERROR + message);
 	}
 
 }

@@ -13,20 +13,15 @@ public class ParticleIncrease : MonoBehaviour {
     
 	public void Optimize()
     {
-        if (!isOptimized)
+        isOptimized = true;
+
+        var main = ownParticleSystem.main;
+        ParticleSystem.EmissionModule emit = ownParticleSystem.emission;
+        ParticleSystem.MinMaxCurve startSize = main.startSize;
+        main.maxParticles = 1;
+        if (emit.rateOverTime.constant > 0)
         {
-            isOptimized = true;
-        }
-        else
-        {
-            var main = ownParticleSystem.main;
-            ParticleSystem.EmissionModule emit = ownParticleSystem.emission;
-            ParticleSystem.MinMaxCurve startSize = main.startSize;
-            main.maxParticles = 1;
-            if (emit.rateOverTime.constant > 0)
-            {
-                emit.rateOverTime = 1;
-            }
+            emit.rateOverTime = 1;
         }
     }
 

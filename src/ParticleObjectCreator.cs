@@ -18,6 +18,7 @@ public class ParticleObjectCreator : MonoBehaviour {
         for(int i = 0; i < 15; i++)
         {
             ParticleObject temp = Instantiate(prParticleObject);
+            temp.Create(this);
             temp.GetComponent<Transform>().SetParent(particleParentTransform);
             particleObjectQueue.Enqueue(temp);
         }

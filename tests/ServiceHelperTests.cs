@@ -94,7 +94,7 @@ public class ServiceHelperTests
             Assert.Equal(51f / 255f, loaded.GetPixel(2, 1).a, 3);
 
             Texture2D missing = null;
-            missing = images.loadTextureFromCache(ImageManager.PREF_MAIN_TITLE_FILE_NAME);
+            Assert.Contains("Error: [PERCENT] E : There is no cached file.", Log.Of(() => missing = images.loadTextureFromCache(ImageManager.PREF_MAIN_TITLE_FILE_NAME)));
             Assert.Null(missing);
 
             foreach (string file in Directory.GetFiles(Path.Combine(Application.persistentDataPath, "cache")))
@@ -102,7 +102,7 @@ public class ServiceHelperTests
                 File.Delete(file);
             }
             Texture2D deleted = null;
-            deleted = images.loadTextureFromCache(ImageManager.PREF_GAME_ICON_IMG_FILE_NAME + 7);
+            Assert.Contains("There is no actual cached file", Log.Of(() => deleted = images.loadTextureFromCache(ImageManager.PREF_GAME_ICON_IMG_FILE_NAME + 7)));
             Assert.Null(deleted);
             Assert.False(images.isCacheExist(7, "http://img/7"));
             Assert.Null(images.loadPNG(Path.Combine(Application.persistentDataPath, "none.png")));
