@@ -44,7 +44,7 @@ public static class Program
             else if (command == "click")
                 scrollView.magicContentList[scrollView.targetIndex].OnMagicButtonClick();
             else if (command == "touch")
-                GameManager.Instance.OnTouch();
+                scene.gameManager.OnTouch();
             else if (command == "rate")
                 scene.ratePopup.gameObject.SetActive(true);
             else if (command == "yes" && rateOpen)
@@ -76,7 +76,7 @@ public static class Program
     // and the scene loaded
     static string Screen(Scene scene)
     {
-        var parts = new List<string> { "score " + (scene.scoreText.ownText.text ?? "-"), "money " + scene.uiManager.moneyText.moneyText.text, GameManager.Instance.CurGameState.ToString() };
+        var parts = new List<string> { "score " + (scene.scoreText.ownText.text ?? "-"), "money " + scene.uiManager.moneyText.moneyText.text, scene.gameManager.CurGameState.ToString() };
         foreach (Magic magic in scene.gameManager.magicList)
         {
             if (magic != null && magic.gameObject.activeSelf)
