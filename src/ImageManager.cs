@@ -1,8 +1,8 @@
 /*
  * Caches downloaded promotion images as PNG files in a cache folder under
  * Application.persistentDataPath and records in PlayerPrefs which server URL and which file name
- * belong to each image slot. saveTexture writes the file and then both prefs entries; isCacheExist
- * compares a fresh server URL with the stored one and checks that the file is still on disk;
+ * belong to each image slot. saveTexture writes the file and then both prefs entries, and drops
+ * the slot's previous file; isCacheExist compares a fresh server URL with the stored one and checks that the file is still on disk;
  * loadTextureFromCache and loadPNG turn a stored name back into a Texture2D. Every stored name
  * goes through resolvePath, so prefs hold only the bare name.
  */
@@ -95,6 +95,7 @@ public class ImageManager
 		// Names the file after the current local time in file-time ticks, so the path becomes
 		// cache/<ticks>.png.
 		string cacheFileName	= System.DateTime.Now.ToFileTime().ToString();
+		string oldFileName		= PlayerPrefs.GetString(prefFileName, STR_EMPTY);
 
 		// Written before prefs are updated, so if the write throws, the old URL and file name stay
 		// in place.
@@ -104,6 +105,12 @@ public class ImageManager
 		{
 			PlayerPrefs.SetString(prefUrlName, url);
 			PlayerPrefs.SetString(prefFileName, cacheFileName);
+
+			// The slot's previous file is no longer named by its pref, so it goes.
+			if(!oldFileName.Equals(cacheFileName) && isFileExist(resolvePath(oldFileName)))
+			{
+				System.IO.File.Delete(resolvePath(oldFileName));
+			}
 		}
 		catch
 		{

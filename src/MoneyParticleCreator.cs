@@ -46,7 +46,6 @@ public class MoneyParticleCreator : MonoBehaviour {
         {
             StartCoroutine("DeactivateParticle", _moneyParticle);
 
-            moneyParticleQueue.Enqueue(_moneyParticle);
             moneyParticleList.Remove(_moneyParticle);
         }
     }
@@ -55,5 +54,6 @@ public class MoneyParticleCreator : MonoBehaviour {
     {
         yield return new WaitForSeconds(2.0f);
         _particle.gameObject.SetActive(false);
+        moneyParticleQueue.Enqueue(_particle);
     }
 }

@@ -4,7 +4,7 @@
  */
 using UnityEngine;
 
-public class Parameter : MonoBehaviour
+public class Parameter
 {
 	private string url;
 	private bool isFirstParameter = true;

@@ -27,6 +27,11 @@ public class ParticleObjectCreator : MonoBehaviour {
 
     public void Create(Vector2 _pos)
     {
+        if (particleObjectQueue.Count <= 0)
+        {
+            return;
+        }
+
         ParticleObject particle = particleObjectQueue.Dequeue();
         particle.gameObject.SetActive(true);
         particle.Activate(_pos);

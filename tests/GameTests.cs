@@ -279,10 +279,11 @@ public class GameTests
         Engine.Step(0.5f);
         Assert.Equal(scene.uiManager.moneyText.transform.position, first.ownTransform.position);
         Assert.Empty(creator.moneyParticleList);
-        Assert.Equal(10, creator.moneyParticleQueue.Count);
+        Assert.Equal(9, creator.moneyParticleQueue.Count);
         Assert.True(first.gameObject.activeSelf);
         Engine.Step(2f);
         Assert.False(first.gameObject.activeSelf);
+        Assert.Equal(10, creator.moneyParticleQueue.Count);
 
         for (int i = 0; i < 11; i++)
         {
@@ -290,6 +291,15 @@ public class GameTests
         }
         Assert.Empty(creator.moneyParticleQueue);
         Assert.Equal(10, creator.moneyParticleList.Count);
+
+        // A landed coin waits out its 2 s before it can fly again, so no pending hide cuts a new flight.
+        Engine.Step(0.5f);
+        creator.Activate(new Vector2(0, 0), new Color(1, 1, 1, 1));
+        Assert.Empty(creator.moneyParticleList);
+        Engine.Step(2f);
+        creator.Activate(new Vector2(0, 0), new Color(1, 1, 1, 1));
+        Engine.Step(0.25f);
+        Assert.True(creator.moneyParticleList[0].gameObject.activeSelf);
     }
 
     [Fact]

@@ -38,6 +38,13 @@ public class MendTests
         Assert.Equal(15, creator.particleObjectQueue.Count);
         Assert.False(next.gameObject.activeSelf);
         Assert.All(next.ownParticleSystemList, particle => Assert.False(particle.isPlaying));
+
+        for (int i = 0; i < 16; i++)
+        {
+            creator.Create(new Vector2(0, 0));
+        }
+        Assert.Empty(creator.particleObjectQueue);
+        Assert.Equal(15, creator.particleObjectList.Count);
     }
 
     [Fact]
