@@ -22,7 +22,7 @@ public class MoneyParticle : MonoBehaviour {
             {
                 Deactivate();
             });
-        _uiMgr.OnMoneyChange((int)DataManager.Instance.Money);
+        _uiMgr.OnMoneyChange(DataManager.Instance.Money);
 
         ownParticleSystem.Play();
     }

@@ -17,7 +17,6 @@ public class ParticleIncrease : MonoBehaviour {
 
         var main = ownParticleSystem.main;
         ParticleSystem.EmissionModule emit = ownParticleSystem.emission;
-        ParticleSystem.MinMaxCurve startSize = main.startSize;
         main.maxParticles = 1;
         if (emit.rateOverTime.constant > 0)
         {
