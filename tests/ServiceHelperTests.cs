@@ -12,6 +12,21 @@ using Xunit;
 public class ServiceHelperTests
 {
     [Fact]
+    public void LoggerPrintsInfoInDebugModeOnlyAndErrorsAlways()
+    {
+        Assert.Equal("[PERCENT] I : hit\nError: [PERCENT] E : miss\n", Log.Of(() => { Logger.info("hit"); Logger.error("miss"); }).Replace("\r", ""));
+        Logger.isDebugMode = false;
+        try
+        {
+            Assert.Equal("Error: [PERCENT] E : miss\n", Log.Of(() => { Logger.info("hit"); Logger.error("miss"); }).Replace("\r", ""));
+        }
+        finally
+        {
+            Logger.isDebugMode = true;
+        }
+    }
+
+    [Fact]
     public void ParameterJoinsFirstKeyWithQuestionMarkAndLaterWithAmpersand()
     {
         var parameter = new Parameter(PercentHttp.resolve(PercentHttp.POST_REQ_GET_MARKETING_DATA));

@@ -1,23 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-public class MendTests
+public class ParticleTests
 {
-    [Fact]
-    public void LoggerPrintsInfoInDebugModeOnlyAndErrorsAlways()
-    {
-        Assert.Equal("[PERCENT] I : hit\nError: [PERCENT] E : miss\n", Log.Of(() => { Logger.info("hit"); Logger.error("miss"); }).Replace("\r", ""));
-        Logger.isDebugMode = false;
-        try
-        {
-            Assert.Equal("Error: [PERCENT] E : miss\n", Log.Of(() => { Logger.info("hit"); Logger.error("miss"); }).Replace("\r", ""));
-        }
-        finally
-        {
-            Logger.isDebugMode = true;
-        }
-    }
-
     [Fact]
     public void ParticleObjectPoolPlaysOneAtAPointAndTakesItBack()
     {
