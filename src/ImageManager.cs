@@ -2,7 +2,8 @@
  * Caches downloaded promotion images as PNG files in a cache folder under
  * Application.persistentDataPath and records in PlayerPrefs which server URL and which file name
  * belong to each image slot. saveTexture writes the file and then both prefs entries, and drops
- * the slot's previous file; isCacheExist compares a fresh server URL with the stored one and checks that the file is still on disk;
+ * the slot's previous file; isCacheExist
+ * compares a fresh server URL with the stored one and checks that the file is still on disk;
  * loadTextureFromCache and loadPNG turn a stored name back into a Texture2D. Every stored name
  * goes through resolvePath, so prefs hold only the bare name.
  */
